@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class WorldGravity : MonoBehaviour {
+    private Rigidbody rb;
+    public float gravityForce = 9.8f;
+    // Start is called before the first frame update
+    void Awake() {
+        rb = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update() {
+        Vector3 shift = new Vector3(0f, 0f, 0f) - this.transform.position;
+        // The pull grows with distance from the origin and vanishes at the centre.
+        rb.AddForce(shift * gravityForce);
+    }
+}

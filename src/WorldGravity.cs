@@ -8,8 +8,8 @@ public class WorldGravity : MonoBehaviour {
         rb = GetComponent<Rigidbody>();
     }
 
-    // Update is called once per frame
-    void Update() {
+    // FixedUpdate is called each physics step
+    void FixedUpdate() {
         Vector3 shift = new Vector3(0f, 0f, 0f) - this.transform.position;
         // The pull grows with distance from the origin and vanishes at the centre.
         rb.AddForce(shift * gravityForce);

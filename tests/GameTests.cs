@@ -65,7 +65,7 @@ public class GameTests {
         GameObject body = Spawn("Untagged", 0f, 5f, 0f);
         body.AddComponent<Rigidbody>();
         body.AddComponent<WorldGravity>();
-        Run(5);
+        Run(1);
         Assert.True(body.transform.position.Y < 5f);
     }
 }

@@ -10,7 +10,7 @@ public class WorldGravity : MonoBehaviour {
 
     // FixedUpdate is called each physics step
     void FixedUpdate() {
-        Vector3 shift = new Vector3(0f, 0f, 0f) - this.transform.position;
+        Vector3 shift = Vector3.zero - this.transform.position;
         // The pull grows with distance from the origin and vanishes at the centre.
         rb.AddForce(shift * gravityForce);
     }

@@ -50,16 +50,16 @@ public class NPCController : MonoBehaviour {
 
             case State.Recollecting:
                 if (optimalPickup.activeInHierarchy) {
-                    Vector3 skew = optimalPickup.transform.position - transform.position;
-                    rb.AddForce(skew.normalized * Random.Range(minMoveForce, maxMoveForce));
+                    Vector3 toPickup = optimalPickup.transform.position - transform.position;
+                    rb.AddForce(toPickup.normalized * Random.Range(minMoveForce, maxMoveForce));
                 } else {
                     SelectTarget();
                 }
             break;
 
             case State.Escape:
-                Vector3 newPosition = player.position - transform.position;
-                rb.AddForce(newPosition.normalized * Random.Range(minMoveForce, maxMoveForce));
+                Vector3 toPlayer = player.position - transform.position;
+                rb.AddForce(toPlayer.normalized * Random.Range(minMoveForce, maxMoveForce));
             break;
 
             case State.Infected:

@@ -10,8 +10,8 @@ public class WorldGravity : MonoBehaviour {
 
     // FixedUpdate is called each physics step
     void FixedUpdate() {
-        Vector3 shift = Vector3.zero - this.transform.position;
+        Vector3 toCentre = Vector3.zero - this.transform.position;
         // The pull grows with distance from the origin and vanishes at the centre.
-        rb.AddForce(shift * gravityForce);
+        rb.AddForce(toCentre * gravityForce);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class WorldGravity : MonoBehaviour {
     private Rigidbody rb;
     public float gravityForce = 9.8f;
-    // Start is called before the first frame update
+    // Awake is called before Start
     void Awake() {
         rb = GetComponent<Rigidbody>();
     }
